@@ -369,7 +369,7 @@ namespace ProjectNameSpace
 				{
 					// Invoke runs this same method again on the UI thread; an exception raised
 					// while the form is closing is swallowed.
-					Invoke(del);
+					textBox_GPS_Status.Invoke(del);
 				}
 				catch { }
 				return; //Важно! Выходим (текущий поток вызывает у себя метод this.ShowGPS_Status(), а потом умрёт)
@@ -437,7 +437,7 @@ namespace ProjectNameSpace
 			//Control не следит за потоками
 			if (richTextBox.InvokeRequired)
 			{
-				Invoke((Comm.UpdateStatusWithMessage)AddToLog, new object[] { message });
+				richTextBox.Invoke((Comm.UpdateStatusWithMessage)AddToLog, new object[] { message });
 				return; //Важно! Выходим (текущий поток вызывает у себя метод this.AddToLog(), а потом умрёт)
 			}
 
@@ -461,10 +461,11 @@ namespace ProjectNameSpace
 
 			if (logToFile)
 			{
-				// Each day's log goes to <logDir>\YYYY_MM\YYYY_MM_DD.log, with month and day
+				// Each day's log goes to <folder>\YYYY_MM\YYYY_MM_DD.log, the folder being the
+				// program's with logToPrgDir and logDir otherwise, with month and day
 				// zero-padded so names sort in date order; for example, on 5 March 2024 the file
 				// is 2024_03\2024_03_05.log.
-				string dir = logDir + "\\" + DateTime.Now.Year + "_";
+				string dir = (logToPrgDir ? Application.StartupPath : logDir) + "\\" + DateTime.Now.Year + "_";
 				if (DateTime.Now.Month < 10)
 					dir += "0";
 				dir += DateTime.Now.Month;
@@ -596,7 +597,8 @@ namespace ProjectNameSpace
 			if (synhronizeOnStart)
 			{
 				comm.currCOM_Port = COM_Port;
-				comm.ReActivateConnection();
+				if (comm.connectionState == Comm.commState_Off)//при автозапуске порт уже подключен
+					comm.ReActivateConnection();
 				Sinhronize();
 			}
 		}

@@ -1,0 +1,34 @@
+using System.Runtime.InteropServices;
+
+namespace SNTP_ServerClient.Interop
+{
+	//структура SYSTEMTIME из Windows API
+	[StructLayout(LayoutKind.Sequential)]
+	public struct SystemTime
+	{
+		public ushort Year;
+		public ushort Month;
+		public ushort DayOfWeek;
+		public ushort Day;
+		public ushort Hour;
+		public ushort Minute;
+		public ushort Second;
+		public ushort Milliseconds;
+	}
+
+	//функции kernel32 для чтения и установки системных часов
+	public static class Functions
+	{
+		[DllImport("kernel32.dll")]
+		public static extern void GetLocalTime(ref SystemTime time);
+
+		//время UTC
+		[DllImport("kernel32.dll")]
+		public static extern void GetSystemTime(ref SystemTime time);
+
+		//время UTC; требует прав администратора
+		[DllImport("kernel32.dll", SetLastError = true)]
+		[return: MarshalAs(UnmanagedType.Bool)]
+		public static extern bool SetSystemTime(ref SystemTime time);
+	}
+}

@@ -1,0 +1,210 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Net.Sockets;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using Microsoft.Win32;
+using NUnit.Framework;
+
+using SNTP_ServerClient;
+using SNTP_ServerClient.Interop;
+
+namespace ProjectNameSpace
+{
+	//запуск тестов из каталога программы
+	static class TestRunner
+	{
+		[STAThread]
+		static int Main()
+		{
+			return NUnit.ConsoleRunner.Runner.Main(new[] { typeof(TestRunner).Assembly.Location, "-nologo", "-noresult", "-domain=None", "-nothread" });
+		}
+	}
+
+	//основа тестов: формы программы, ответы на модальные окна, заглушка GPS-модуля
+	public class UiTest
+	{
+		protected static readonly string dir = Application.StartupPath;
+		protected static readonly string iniFile = Path.Combine(dir, "Settings.ini");
+		protected const string runKey = @"SOFTWARE\Microsoft\Windows\CurrentVersion\Run\";
+		protected const string title = "GPS SNTP Server";
+
+		//тексты закрытых окон сообщений и типы открытых модальных окон
+		protected readonly List<string> boxes = new List<string>();
+		protected readonly List<Type> dialogs = new List<Type>();
+		//ответы на следующие модальные окна, по порядку
+		protected readonly Queue<Action<Form>> answers = new Queue<Action<Form>>();
+		private readonly List<Form> seen = new List<Form>();
+		private readonly List<MainForm> opened = new List<MainForm>();
+		private readonly List<Process> modules = new List<Process>();
+		private System.Windows.Forms.Timer timer;
+
+		[SetUp]
+		public void SetUpUi()
+		{
+			DeleteValue(runKey, title);
+			DeleteValue(@"SOFTWARE\" + title + @"\", "password");
+			timer = new System.Windows.Forms.Timer();
+			timer.Interval = 50;
+			timer.Tick += AnswerDialogs;
+			timer.Start();
+		}
+
+		[TearDown]
+		public void TearDownUi()
+		{
+			foreach (MainForm f in opened)
+			{
+				Comm comm = Get<Comm>(f, "comm");
+				if (comm.connectionState != Comm.commState_Off && !f.IsDisposed)
+					comm.ReActivateConnection();
+				//сокет SNTP-сервера закрывается, чтобы следующая форма заняла порт 123
+				UdpClient udp = Get<UdpClient>(Get<SNTPServer>(f, "sntpServer"), "udpClient");
+				if (udp != null)
+					udp.Close();
+				if (!f.IsDisposed)
+					f.closeMainForm = true;
+			}
+			foreach (Process p in modules)
+			{
+				Process.Start("kill", p.Id.ToString()).WaitForExit();
+				p.WaitForExit();
+			}
+			timer.Dispose();
+			SetClock(DateTime.UtcNow);
+			DeleteValue(runKey, title);
+			DeleteValue(@"SOFTWARE\" + title + @"\", "password");
+		}
+
+		private void AnswerDialogs(object sender, EventArgs e)
+		{
+			List<Form> forms = new List<Form>();
+			foreach (Form f in Application.OpenForms)
+				forms.Add(f);
+			foreach (Form f in forms)
+			{
+				if (!f.Visible || seen.Contains(f))
+					continue;
+				FieldInfo text = f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
+				if (text != null)
+				{
+					seen.Add(f);
+					boxes.Add((string)text.GetValue(f));
+					f.Close();
+				}
+				else if (f.Modal)
+				{
+					seen.Add(f);
+					dialogs.Add(f.GetType());
+					if (answers.Count > 0)
+						answers.Dequeue()(f);
+				}
+			}
+		}
+
+		//MainForm, как её создаёт Program.Main, с Settings.ini из строк (null - без файла)
+		protected MainForm Open(params string[] settings)
+		{
+			if (settings == null)
+				File.Delete(iniFile);
+			else
+				File.WriteAllLines(iniFile, settings);
+			MainForm f = new MainForm();
+			opened.Add(f);
+			f.Show();
+			Application.DoEvents();
+			return f;
+		}
+
+		//ответ на окно пароля
+		protected static Action<Form> Password(string password)
+		{
+			return form =>
+			{
+				Get<TextBox>(form, "textBox_Password").Text = password;
+				Get<Button>(form, "button_Accept").PerformClick();
+			};
+		}
+
+		//заглушка GPS-модуля из stubs/ или другой источник сообщений на порту
+		protected void StartModule(string file, string args, string link)
+		{
+			File.Delete(link);
+			modules.Add(Process.Start(file, args));
+			Assert.IsTrue(WaitFor(() => File.Exists(link)), "порт " + link + " не появился");
+		}
+
+		protected static string StubsDir
+		{
+			get { return Path.GetFullPath(Path.Combine(dir, "../../stubs")); }
+		}
+
+		protected static bool WaitFor(Func<bool> condition, int milliseconds = 10000)
+		{
+			Stopwatch watch = Stopwatch.StartNew();
+			while (!condition())
+			{
+				if (watch.ElapsedMilliseconds > milliseconds)
+					return false;
+				Application.DoEvents();
+				Thread.Sleep(20);
+			}
+			return true;
+		}
+
+		protected static T Get<T>(object o, string name)
+		{
+			BindingFlags flags = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static;
+			for (Type t = o as Type ?? o.GetType(); t != null; t = t.BaseType)
+			{
+				FieldInfo field = t.GetField(name, flags);
+				if (field != null)
+					return (T)field.GetValue(o is Type ? null : o);
+			}
+			throw new MissingFieldException(name);
+		}
+
+		protected static object Call(object o, string name, params object[] args)
+		{
+			BindingFlags flags = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static;
+			Type type = o as Type ?? o.GetType();
+			MethodInfo method = null;
+			for (Type t = type; method == null; t = t.BaseType)
+				method = t.GetMethod(name, flags);
+			return method.Invoke(o is Type ? null : o, args);
+		}
+
+		//часы заглушки kernel32 (UTC)
+		protected static void SetClock(DateTime utc)
+		{
+			SystemTime st = new SystemTime();
+			st.Year = (ushort)utc.Year;
+			st.Month = (ushort)utc.Month;
+			st.Day = (ushort)utc.Day;
+			st.Hour = (ushort)utc.Hour;
+			st.Minute = (ushort)utc.Minute;
+			st.Second = (ushort)utc.Second;
+			st.Milliseconds = (ushort)utc.Millisecond;
+			Functions.SetSystemTime(ref st);
+		}
+
+		//насколько часы заглушки kernel32 идут впереди часов машины, в секундах
+		protected static double ClockOffset()
+		{
+			SystemTime st = new SystemTime();
+			Functions.GetSystemTime(ref st);
+			DateTime clock = new DateTime(st.Year, st.Month, st.Day, st.Hour, st.Minute, st.Second, st.Milliseconds, DateTimeKind.Utc);
+			return (clock - DateTime.UtcNow).TotalSeconds;
+		}
+
+		private static void DeleteValue(string key, string name)
+		{
+			RegistryKey k = Registry.LocalMachine.OpenSubKey(key, true);
+			if (k != null && k.GetValue(name) != null)
+				k.DeleteValue(name);
+		}
+	}
+}
