@@ -180,6 +180,7 @@ namespace ProjectNameSpace
 			{
 				e.Cancel = true;
 				WindowState = FormWindowState.Minimized;
+				Hide();//Mono не вызывает ClientSizeChanged при сворачивании
 			}
 		}
 
@@ -287,6 +288,7 @@ namespace ProjectNameSpace
 				catch
 				{
 					settingsForm = null;
+					Enabled = true;//Mono выключает окно до исключения в ShowDialog
 				}
 			}
 		}
@@ -585,6 +587,7 @@ namespace ProjectNameSpace
 				if (RK_HKLM_Run.GetValue(Text) != null)
 				{
 					WindowState = FormWindowState.Minimized;//скрывать ли окно программы при её запуске
+					BeginInvoke(new MethodInvoker(Hide));//в трэй после показа окна, и в Mono
 					comm.currCOM_Port = COM_Port;
 					comm.ReActivateConnection();
 				}

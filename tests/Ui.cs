@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Net.Sockets;
 using System.Reflection;
 using System.Threading;
@@ -18,9 +19,10 @@ namespace ProjectNameSpace
 	static class TestRunner
 	{
 		[STAThread]
-		static int Main()
+		static int Main(string[] args)
 		{
-			return NUnit.ConsoleRunner.Runner.Main(new[] { typeof(TestRunner).Assembly.Location, "-nologo", "-noresult", "-domain=None", "-nothread" });
+			string[] options = { typeof(TestRunner).Assembly.Location, "-nologo", "-noresult", "-domain=None", "-nothread" };
+			return NUnit.ConsoleRunner.Runner.Main(options.Concat(args).ToArray());
 		}
 	}
 
@@ -74,6 +76,9 @@ namespace ProjectNameSpace
 				p.WaitForExit();
 			}
 			timer.Dispose();
+			foreach (System.Collections.IList list in new System.Collections.IList[] { boxes, dialogs, seen, opened, modules })
+				list.Clear();
+			answers.Clear();
 			SetClock(DateTime.UtcNow);
 			DeleteValue(runKey, title);
 			DeleteValue(@"SOFTWARE\" + title + @"\", "password");
@@ -99,8 +104,13 @@ namespace ProjectNameSpace
 				{
 					seen.Add(f);
 					dialogs.Add(f.GetType());
+					//ответ вне Tick: таймер Mono не срабатывает, пока выполняется его Tick
 					if (answers.Count > 0)
-						answers.Dequeue()(f);
+					{
+						Action<Form> answer = answers.Dequeue();
+						Form dialog = f;
+						f.BeginInvoke(new MethodInvoker(() => answer(dialog)));
+					}
 				}
 			}
 		}

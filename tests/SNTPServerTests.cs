@@ -1,0 +1,49 @@
+using System;
+using System.Net;
+using System.Net.Sockets;
+using System.Windows.Forms;
+using NUnit.Framework;
+
+namespace ProjectNameSpace
+{
+	[TestFixture]
+	public class SNTPServerTests : UiTest
+	{
+		[Test]
+		public void ClientRequest_GetsTheClockAndIsLogged()
+		{
+			MainForm f = Open("COM1", "1800", "False", "False", "True", "");
+			SetClock(DateTime.UtcNow.AddHours(-5));
+			using (UdpClient udp = new UdpClient())
+			{
+				udp.Client.ReceiveTimeout = 3000;
+				IPEndPoint server = new IPEndPoint(IPAddress.Loopback, 123);
+				byte[] reply = Ask(udp, server, 0x23, 7);//версия 4, режим 3 (клиент)
+				Assert.AreEqual(0x24, reply[0]);//версия 4, режим 4 (сервер)
+				Assert.AreEqual(1, reply[1]);
+				Assert.AreEqual("GPS", System.Text.Encoding.ASCII.GetString(reply, 12, 3));
+				Assert.AreEqual(7, reply[24 + 7]);//время отправки запроса клиентом
+				ulong seconds = ((ulong)reply[40] << 24) | ((ulong)reply[41] << 16) | ((ulong)reply[42] << 8) | reply[43];
+				DateTime transmit = new DateTime(1900, 1, 1, 0, 0, 0, DateTimeKind.Utc).AddSeconds(seconds);
+				Assert.AreEqual(-5 * 3600, (transmit - DateTime.UtcNow).TotalSeconds, 1.5);
+				Assert.IsTrue(WaitFor(() => Get<RichTextBox>(f, "richTextBox_Log").Text.Contains("127.0.0.1")));
+
+				//пакет не от клиента (режим 4) остаётся без ответа: следующий ответ - на запрос после него
+				udp.Send(new byte[48] { 0x24, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0,
+					0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 8 }, 48, server);
+				Assert.AreEqual(9, Ask(udp, server, 0x23, 9)[24 + 7]);
+			}
+		}
+
+		//запрос с отметкой в последнем байте времени отправки
+		private static byte[] Ask(UdpClient udp, IPEndPoint server, byte first, byte mark)
+		{
+			byte[] request = new byte[48];
+			request[0] = first;
+			request[47] = mark;
+			udp.Send(request, request.Length, server);
+			IPEndPoint from = null;
+			return udp.Receive(ref from);
+		}
+	}
+}
