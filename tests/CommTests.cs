@@ -15,7 +15,7 @@ namespace ProjectNameSpace
 		[Test]
 		public void PortListConnectAndSyncNow_SetClockFromModule()
 		{
-			StartModule(StubsDir + "/gps_module", "-o 3600 " + port, port);
+			Start(StubsDir + "/gps_module", "-o 3600 " + port, () => File.Exists(port));
 			MainForm f = Open("COM1", "1800", "False", "False", "True", "");
 			ComboBox list = Get<ComboBox>(f, "comboBox_COM_PortsList");
 			Button connect = Get<Button>(f, "button_Connect");
@@ -28,6 +28,7 @@ namespace ProjectNameSpace
 			Assert.AreEqual("Отключить", connect.Text);
 			Assert.AreEqual(Color.FromArgb(0, 255, 0), Get<TextBox>(f, "connCondition").BackColor);
 			Assert.IsTrue(WaitFor(() => status.Text.StartsWith("GPS-модуль синхронизирован")), status.Text);
+			Assert.AreSame(Get<Icon>(f, "iconSinhr"), Get<NotifyIcon>(f, "notifyIcon_TrayIcon").Icon);
 
 			Get<Button>(f, "button_SynhronizeNow").PerformClick();
 			StringAssert.Contains("Запрос синхронизации", status.Text);
@@ -46,8 +47,8 @@ namespace ProjectNameSpace
 			//сообщение со статусом A, но с неверной контрольной суммой
 			string feeder = Path.Combine(Path.GetTempPath(), "bad_checksum.sh");
 			File.WriteAllText(feeder, "while :; do printf '$GPRMC,120000.00,A,5545.2000,N,03737.1000,E,0.0,0.0,010125,,,A*00\\r\\n'; sleep 1; done\n");
-			StartModule("socat", "pty,raw,echo=0,link=/dev/ttyUSB8 EXEC:\"sh " + feeder + "\"", "/dev/ttyUSB8");
-			StartModule(StubsDir + "/gps_module", "-V " + port, port);
+			Start("socat", "pty,raw,echo=0,link=/dev/ttyUSB8 EXEC:\"sh " + feeder + "\"", () => File.Exists("/dev/ttyUSB8"));
+			Start(StubsDir + "/gps_module", "-V " + port, () => File.Exists(port));
 			MainForm f = Open("/dev/ttyUSB8", "1800", "True", "False", "True", "");
 			Comm comm = Get<Comm>(f, "comm");
 			Assert.AreEqual(Comm.commState_On, comm.connectionState);
@@ -75,7 +76,7 @@ namespace ProjectNameSpace
 		[Test]
 		public void Autostart_WithSyncOnStart_StartsMinimisedConnectedAndSyncs()
 		{
-			StartModule(StubsDir + "/gps_module", "-o -7200 " + port, port);
+			Start(StubsDir + "/gps_module", "-o -7200 " + port, () => File.Exists(port));
 			Microsoft.Win32.Registry.LocalMachine.CreateSubKey(runKey).SetValue(title, "GPS_SNTP_Server.exe");
 			MainForm f = Open(port, "1800", "True", "False", "True", "");
 			Assert.IsTrue(WaitFor(() => !f.Visible));

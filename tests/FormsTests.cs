@@ -136,6 +136,7 @@ namespace ProjectNameSpace
 				if (boxes.Contains("проверка журнала ошибок"))
 				{
 					fault.Stop();
+					opened.Add(f);
 					f.closeMainForm = true;
 				}
 				else if (!thrown)

@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Net;
 using System.Net.Sockets;
 using System.Windows.Forms;
@@ -33,6 +34,15 @@ namespace ProjectNameSpace
 					0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 8 }, 48, server);
 				Assert.AreEqual(9, Ask(udp, server, 0x23, 9)[24 + 7]);
 			}
+		}
+
+		[Test]
+		public void PortInUse_IsLoggedAndTheProgramStarts()
+		{
+			Start("socat", "-u UDP4-RECV:123 OPEN:/dev/null", () => File.ReadAllText("/proc/net/udp").Contains(":007B "));
+			MainForm f = Open("COM1", "1800", "False", "False", "True", "");
+			Assert.IsTrue(f.Visible);
+			StringAssert.Contains("SNTP-сервер не запущен", Get<RichTextBox>(f, "richTextBox_Log").Text);
 		}
 
 		//запрос с отметкой в последнем байте времени отправки

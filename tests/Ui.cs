@@ -40,7 +40,7 @@ namespace ProjectNameSpace
 		//ответы на следующие модальные окна, по порядку
 		protected readonly Queue<Action<Form>> answers = new Queue<Action<Form>>();
 		private readonly List<Form> seen = new List<Form>();
-		private readonly List<MainForm> opened = new List<MainForm>();
+		protected readonly List<MainForm> opened = new List<MainForm>();
 		private readonly List<Process> modules = new List<Process>();
 		private System.Windows.Forms.Timer timer;
 
@@ -139,12 +139,11 @@ namespace ProjectNameSpace
 			};
 		}
 
-		//заглушка GPS-модуля из stubs/ или другой источник сообщений на порту
-		protected void StartModule(string file, string args, string link)
+		//заглушка GPS-модуля из stubs/ или другой процесс, нужный тесту; ready - он готов
+		protected void Start(string file, string args, Func<bool> ready)
 		{
-			File.Delete(link);
 			modules.Add(Process.Start(file, args));
-			Assert.IsTrue(WaitFor(() => File.Exists(link)), "порт " + link + " не появился");
+			Assert.IsTrue(WaitFor(ready), file + " " + args);
 		}
 
 		protected static string StubsDir
