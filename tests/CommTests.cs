@@ -42,25 +42,39 @@ namespace ProjectNameSpace
 		}
 
 		[Test]
-		public void BadChecksumOrStatusV_DoNotSetClock()
+		public void StatusVOrBadChecksum_DoNotSetClock()
 		{
-			//сообщение со статусом A, но с неверной контрольной суммой
-			string feeder = Path.Combine(Path.GetTempPath(), "bad_checksum.sh");
-			File.WriteAllText(feeder, "while :; do printf '$GPRMC,120000.00,A,5545.2000,N,03737.1000,E,0.0,0.0,010125,,,A*00\\r\\n'; sleep 1; done\n");
-			Start("socat", "pty,raw,echo=0,link=/dev/ttyUSB8 EXEC:\"sh " + feeder + "\"", () => File.Exists("/dev/ttyUSB8"));
-			Start(StubsDir + "/gps_module", "-V " + port, () => File.Exists(port));
-			MainForm f = Open("/dev/ttyUSB8", "1800", "True", "False", "True", "");
+			//модуль без синхронизации шлёт сообщения без перерыва: первое приходит ещё во время загрузки формы
+			Start("socat", "pty,raw,echo=0,link=/dev/ttyUSB7 EXEC:\"sh " + Feeder("status_v.sh", "V,5545.2000,N,03737.1000,E,0.0,0.0,010125,,,A*4F", ":") + "\"", () => File.Exists("/dev/ttyUSB7"));
+			//статус A, но неверная контрольная сумма
+			Start("socat", "pty,raw,echo=0,link=/dev/ttyUSB8 EXEC:\"sh " + Feeder("bad_checksum.sh", "A,5545.2000,N,03737.1000,E,0.0,0.0,010125,,,A*00", "sleep 1") + "\"", () => File.Exists("/dev/ttyUSB8"));
+			File.WriteAllLines(iniFile, new[] { "/dev/ttyUSB7", "1800", "True", "False", "True", "" });
+			string shown = null;
+			RunProgram(program => (shown = Get<TextBox>(program, "textBox_GPS_Status").Text).StartsWith("GPS-модуль не синхронизирован"));
+			StringAssert.StartsWith("GPS-модуль не синхронизирован", shown);
+
+			MainForm f = Open("/dev/ttyUSB7", "1800", "True", "False", "True", "");
 			Comm comm = Get<Comm>(f, "comm");
+			TextBox status = Get<TextBox>(f, "textBox_GPS_Status");
+			Assert.IsTrue(WaitFor(() => status.Text.StartsWith("GPS-модуль не синхронизирован")), status.Text);
+
+			//выбор в списке переносит открытое соединение на другой порт
+			ComboBox list = Get<ComboBox>(f, "comboBox_COM_PortsList");
+			list.Items.Add("/dev/ttyUSB8");
+			list.SelectedItem = "/dev/ttyUSB8";
 			Assert.AreEqual(Comm.commState_On, comm.connectionState);
 			WaitFor(() => false, 2500);
-			Assert.AreEqual(Comm.GPS_State_Off, comm.GPS_State);
-
-			//выбор в списке переносит соединение на модуль без синхронизации (статус V)
-			Get<ComboBox>(f, "comboBox_COM_PortsList").Items.Add(port);
-			Get<ComboBox>(f, "comboBox_COM_PortsList").SelectedItem = port;
-			Assert.IsTrue(WaitFor(() => Get<TextBox>(f, "textBox_GPS_Status").Text.StartsWith("GPS-модуль не синхронизирован")));
+			StringAssert.StartsWith("Нарушена или отсутствует связь", status.Text);
 			Assert.IsTrue(comm.sinhrFromGPS);
 			Assert.AreEqual(0, ClockOffset(), 0.5);
+		}
+
+		//источник сообщения RMC для порта: после каждого сообщения - команда pause
+		private static string Feeder(string name, string sentenceEnd, string pause)
+		{
+			string file = Path.Combine(Path.GetTempPath(), name);
+			File.WriteAllText(file, "while :; do printf '$GPRMC,120000.00," + sentenceEnd + "\\r\\n'; " + pause + "; done\n");
+			return file;
 		}
 
 		[Test]
@@ -78,10 +92,17 @@ namespace ProjectNameSpace
 		{
 			Start(StubsDir + "/gps_module", "-o -7200 " + port, () => File.Exists(port));
 			Microsoft.Win32.Registry.LocalMachine.CreateSubKey(runKey).SetValue(title, "GPS_SNTP_Server.exe");
-			MainForm f = Open(port, "1800", "True", "False", "True", "");
-			Assert.IsTrue(WaitFor(() => !f.Visible));
-			Assert.AreEqual(Comm.commState_On, Get<Comm>(f, "comm").connectionState);
-			Assert.IsTrue(WaitFor(() => !Get<Comm>(f, "comm").sinhrFromGPS));
+			File.WriteAllLines(iniFile, new[] { port, "1800", "True", "False", "True", "" });
+			bool hidden = false, connected = false;
+			RunProgram(f =>
+			{
+				Comm comm = Get<Comm>(f, "comm");
+				hidden |= !f.Visible;
+				connected |= comm.connectionState == Comm.commState_On;
+				return hidden && connected && !comm.sinhrFromGPS;
+			});
+			Assert.IsTrue(hidden, "окно не свёрнуто в трэй");
+			Assert.IsTrue(connected, "порт не подключен");
 			Assert.AreEqual(-7199.934, ClockOffset(), 0.5);
 		}
 	}

@@ -126,28 +126,18 @@ namespace ProjectNameSpace
 			string errorsLog = Path.Combine(dir, "errors.log");
 			File.Delete(errorsLog);
 			File.WriteAllLines(iniFile, noSync);
-			//исключение в обработчике сообщения окна (отрисовка), после окна с ним выход из трэя
-			Timer fault = new Timer();
-			fault.Interval = 300;
+			//исключение в обработчике сообщения окна (отрисовка); после окна с ним программа закрывается
 			bool thrown = false;
-			fault.Tick += delegate
+			RunProgram(f =>
 			{
-				MainForm f = (MainForm)Application.OpenForms[0];
-				if (boxes.Contains("проверка журнала ошибок"))
-				{
-					fault.Stop();
-					opened.Add(f);
-					f.closeMainForm = true;
-				}
-				else if (!thrown)
+				if (!thrown)
 				{
 					thrown = true;
 					f.Paint += delegate { throw new InvalidOperationException("проверка журнала ошибок"); };
 					f.Invalidate();
 				}
-			};
-			fault.Start();
-			Call(typeof(MainForm).Assembly.GetType("ProjectNameSpace.Program"), "Main");
+				return boxes.Contains("проверка журнала ошибок");
+			});
 			StringAssert.Contains("проверка журнала ошибок", File.ReadAllText(errorsLog));
 		}
 	}

@@ -40,7 +40,7 @@ namespace ProjectNameSpace
 		//ответы на следующие модальные окна, по порядку
 		protected readonly Queue<Action<Form>> answers = new Queue<Action<Form>>();
 		private readonly List<Form> seen = new List<Form>();
-		protected readonly List<MainForm> opened = new List<MainForm>();
+		private readonly List<MainForm> opened = new List<MainForm>();
 		private readonly List<Process> modules = new List<Process>();
 		private System.Windows.Forms.Timer timer;
 
@@ -60,13 +60,7 @@ namespace ProjectNameSpace
 		{
 			foreach (MainForm f in opened)
 			{
-				Comm comm = Get<Comm>(f, "comm");
-				if (comm.connectionState != Comm.commState_Off && !f.IsDisposed)
-					comm.ReActivateConnection();
-				//сокет SNTP-сервера закрывается, чтобы следующая форма заняла порт 123
-				UdpClient udp = Get<UdpClient>(Get<SNTPServer>(f, "sntpServer"), "udpClient");
-				if (udp != null)
-					udp.Close();
+				Release(f);
 				if (!f.IsDisposed)
 					f.closeMainForm = true;
 			}
@@ -82,6 +76,17 @@ namespace ProjectNameSpace
 			SetClock(DateTime.UtcNow);
 			DeleteValue(runKey, title);
 			DeleteValue(@"SOFTWARE\" + title + @"\", "password");
+		}
+
+		//порт и сокет формы освобождаются до её закрытия: следующая форма откроет тот же порт и займёт порт 123
+		private static void Release(MainForm f)
+		{
+			Comm comm = Get<Comm>(f, "comm");
+			if (comm.connectionState != Comm.commState_Off)
+				comm.ReActivateConnection();
+			UdpClient udp = Get<UdpClient>(Get<SNTPServer>(f, "sntpServer"), "udpClient");
+			if (udp != null)
+				udp.Close();
 		}
 
 		private void AnswerDialogs(object sender, EventArgs e)
@@ -127,6 +132,26 @@ namespace ProjectNameSpace
 			f.Show();
 			Application.DoEvents();
 			return f;
+		}
+
+		//Program.Main, как при запуске программы: step по таймеру, пока не вернёт true, затем выход из трэя
+		protected void RunProgram(Func<MainForm, bool> step)
+		{
+			System.Windows.Forms.Timer steps = new System.Windows.Forms.Timer();
+			steps.Interval = 200;
+			Stopwatch watch = Stopwatch.StartNew();
+			steps.Tick += delegate
+			{
+				MainForm f = (MainForm)Application.OpenForms[0];
+				if (step(f) || watch.ElapsedMilliseconds > 15000)
+				{
+					steps.Stop();
+					Release(f);
+					f.closeMainForm = true;
+				}
+			};
+			steps.Start();
+			Call(typeof(MainForm).Assembly.GetType("ProjectNameSpace.Program"), "Main");
 		}
 
 		//ответ на окно пароля
