@@ -171,15 +171,7 @@ namespace SNTP_ServerClient
 		private void SetClock(DateTime time)
 		{
 			time = time.AddMilliseconds(Settings.Default.msec_corr);
-			SystemTime st = new SystemTime();
-			st.Year = (ushort)time.Year;
-			st.Month = (ushort)time.Month;
-			st.DayOfWeek = (ushort)time.DayOfWeek;
-			st.Day = (ushort)time.Day;
-			st.Hour = (ushort)time.Hour;
-			st.Minute = (ushort)time.Minute;
-			st.Second = (ushort)time.Second;
-			st.Milliseconds = (ushort)time.Millisecond;
+			SystemTime st = SystemTime.FromDateTime(time);
 			sinhrFromGPS = false;
 			if (Functions.SetSystemTime(ref st))
 				RaiseLog("Время синхронизировано с GPS-модулем: " + time.ToString("dd.MM.yyyy HH:mm:ss.fff") + " UTC");

@@ -16,7 +16,7 @@ namespace ProjectNameSpace
 		public void PortListConnectAndSyncNow_SetClockFromModule()
 		{
 			Start(StubsDir + "/gps_module", "-o 3600 " + port, () => File.Exists(port));
-			MainForm f = Open("COM1", "1800", "False", "False", "True", "");
+			MainForm f = Open(noSync);
 			ComboBox list = Get<ComboBox>(f, "comboBox_COM_PortsList");
 			Button connect = Get<Button>(f, "button_Connect");
 			TextBox status = Get<TextBox>(f, "textBox_GPS_Status");

@@ -11,8 +11,6 @@ namespace ProjectNameSpace
 	[TestFixture]
 	public class FormsTests : UiTest
 	{
-		private static readonly string[] noSync = { "COM1", "1800", "False", "False", "True", "" };
-
 		[Test]
 		public void Settings_OpenBehindPasswordAndApply()
 		{

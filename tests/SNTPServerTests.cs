@@ -13,13 +13,13 @@ namespace ProjectNameSpace
 		[Test]
 		public void ClientRequest_GetsTheClockAndIsLogged()
 		{
-			MainForm f = Open("COM1", "1800", "False", "False", "True", "");
+			MainForm f = Open(noSync);
 			SetClock(DateTime.UtcNow.AddHours(-5));
 			using (UdpClient udp = new UdpClient())
 			{
 				udp.Client.ReceiveTimeout = 3000;
-				IPEndPoint server = new IPEndPoint(IPAddress.Loopback, 123);
-				byte[] reply = Ask(udp, server, 0x23, 7);//версия 4, режим 3 (клиент)
+				Send(udp, 0x23, 7);//версия 4, режим 3 (клиент)
+				byte[] reply = Receive(udp);
 				Assert.AreEqual(0x24, reply[0]);//версия 4, режим 4 (сервер)
 				Assert.AreEqual(1, reply[1]);
 				Assert.AreEqual("GPS", System.Text.Encoding.ASCII.GetString(reply, 12, 3));
@@ -30,9 +30,9 @@ namespace ProjectNameSpace
 				Assert.IsTrue(WaitFor(() => Get<RichTextBox>(f, "richTextBox_Log").Text.Contains("127.0.0.1")));
 
 				//пакет не от клиента (режим 4) остаётся без ответа: следующий ответ - на запрос после него
-				udp.Send(new byte[48] { 0x24, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0,
-					0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 8 }, 48, server);
-				Assert.AreEqual(9, Ask(udp, server, 0x23, 9)[24 + 7]);
+				Send(udp, 0x24, 8);
+				Send(udp, 0x23, 9);
+				Assert.AreEqual(9, Receive(udp)[24 + 7]);
 			}
 		}
 
@@ -40,18 +40,22 @@ namespace ProjectNameSpace
 		public void PortInUse_IsLoggedAndTheProgramStarts()
 		{
 			Start("socat", "-u UDP4-RECV:123 OPEN:/dev/null", () => File.ReadAllText("/proc/net/udp").Contains(":007B "));
-			MainForm f = Open("COM1", "1800", "False", "False", "True", "");
+			MainForm f = Open(noSync);
 			Assert.IsTrue(f.Visible);
 			StringAssert.Contains("SNTP-сервер не запущен", Get<RichTextBox>(f, "richTextBox_Log").Text);
 		}
 
-		//запрос с отметкой в последнем байте времени отправки
-		private static byte[] Ask(UdpClient udp, IPEndPoint server, byte first, byte mark)
+		//пакет с отметкой в последнем байте времени отправки
+		private static void Send(UdpClient udp, byte first, byte mark)
 		{
 			byte[] request = new byte[48];
 			request[0] = first;
 			request[47] = mark;
-			udp.Send(request, request.Length, server);
+			udp.Send(request, request.Length, "127.0.0.1", 123);
+		}
+
+		private static byte[] Receive(UdpClient udp)
+		{
 			IPEndPoint from = null;
 			return udp.Receive(ref from);
 		}

@@ -33,6 +33,8 @@ namespace ProjectNameSpace
 		protected static readonly string iniFile = Path.Combine(dir, "Settings.ini");
 		protected const string runKey = @"SOFTWARE\Microsoft\Windows\CurrentVersion\Run\";
 		protected const string title = "GPS SNTP Server";
+		//Settings.ini: COM1, без синхронизации при старте и без журнала в файл
+		protected static readonly string[] noSync = { "COM1", "1800", "False", "False", "True", "" };
 
 		//тексты закрытых окон сообщений и типы открытых модальных окон
 		protected readonly List<string> boxes = new List<string>();
@@ -41,14 +43,13 @@ namespace ProjectNameSpace
 		protected readonly Queue<Action<Form>> answers = new Queue<Action<Form>>();
 		private readonly List<Form> seen = new List<Form>();
 		private readonly List<MainForm> opened = new List<MainForm>();
-		private readonly List<Process> modules = new List<Process>();
+		private readonly List<Process> processes = new List<Process>();
 		private System.Windows.Forms.Timer timer;
 
 		[SetUp]
 		public void SetUpUi()
 		{
-			DeleteValue(runKey, title);
-			DeleteValue(@"SOFTWARE\" + title + @"\", "password");
+			ClearRegistry();
 			timer = new System.Windows.Forms.Timer();
 			timer.Interval = 50;
 			timer.Tick += AnswerDialogs;
@@ -64,18 +65,17 @@ namespace ProjectNameSpace
 				if (!f.IsDisposed)
 					f.closeMainForm = true;
 			}
-			foreach (Process p in modules)
+			foreach (Process p in processes)
 			{
 				Process.Start("kill", p.Id.ToString()).WaitForExit();
 				p.WaitForExit();
 			}
 			timer.Dispose();
-			foreach (System.Collections.IList list in new System.Collections.IList[] { boxes, dialogs, seen, opened, modules })
+			foreach (System.Collections.IList list in new System.Collections.IList[] { boxes, dialogs, seen, opened, processes })
 				list.Clear();
 			answers.Clear();
 			SetClock(DateTime.UtcNow);
-			DeleteValue(runKey, title);
-			DeleteValue(@"SOFTWARE\" + title + @"\", "password");
+			ClearRegistry();
 		}
 
 		//порт и сокет формы освобождаются до её закрытия: следующая форма откроет тот же порт и займёт порт 123
@@ -167,7 +167,7 @@ namespace ProjectNameSpace
 		//заглушка GPS-модуля из stubs/ или другой процесс, нужный тесту; ready - он готов
 		protected void Start(string file, string args, Func<bool> ready)
 		{
-			modules.Add(Process.Start(file, args));
+			processes.Add(Process.Start(file, args));
 			Assert.IsTrue(WaitFor(ready), file + " " + args);
 		}
 
@@ -214,14 +214,7 @@ namespace ProjectNameSpace
 		//часы заглушки kernel32 (UTC)
 		protected static void SetClock(DateTime utc)
 		{
-			SystemTime st = new SystemTime();
-			st.Year = (ushort)utc.Year;
-			st.Month = (ushort)utc.Month;
-			st.Day = (ushort)utc.Day;
-			st.Hour = (ushort)utc.Hour;
-			st.Minute = (ushort)utc.Minute;
-			st.Second = (ushort)utc.Second;
-			st.Milliseconds = (ushort)utc.Millisecond;
+			SystemTime st = SystemTime.FromDateTime(utc);
 			Functions.SetSystemTime(ref st);
 		}
 
@@ -234,11 +227,15 @@ namespace ProjectNameSpace
 			return (clock - DateTime.UtcNow).TotalSeconds;
 		}
 
-		private static void DeleteValue(string key, string name)
+		//ни автозапуска, ни сменённого пароля
+		private static void ClearRegistry()
 		{
-			RegistryKey k = Registry.LocalMachine.OpenSubKey(key, true);
-			if (k != null && k.GetValue(name) != null)
-				k.DeleteValue(name);
+			foreach (string[] value in new[] { new[] { runKey, title }, new[] { @"SOFTWARE\" + title + @"\", "password" } })
+			{
+				RegistryKey key = Registry.LocalMachine.OpenSubKey(value[0], true);
+				if (key != null && key.GetValue(value[1]) != null)
+					key.DeleteValue(value[1]);
+			}
 		}
 	}
 }
