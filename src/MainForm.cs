@@ -371,7 +371,7 @@ namespace ProjectNameSpace
 				{
 					// Invoke runs this same method again on the UI thread; an exception raised
 					// while the form is closing is swallowed.
-					textBox_GPS_Status.Invoke(del);
+					textBox_GPS_Status.Invoke(del);//Invoke формы в Mono во время её загрузки вызывает метод в этом же потоке
 				}
 				catch { }
 				return; //Важно! Выходим (текущий поток вызывает у себя метод this.ShowGPS_Status(), а потом умрёт)
@@ -439,7 +439,7 @@ namespace ProjectNameSpace
 			//Control не следит за потоками
 			if (richTextBox.InvokeRequired)
 			{
-				richTextBox.Invoke((Comm.UpdateStatusWithMessage)AddToLog, new object[] { message });
+				richTextBox.Invoke((Comm.UpdateStatusWithMessage)AddToLog, new object[] { message });//как в ShowGPS_Status
 				return; //Важно! Выходим (текущий поток вызывает у себя метод this.AddToLog(), а потом умрёт)
 			}
 

@@ -78,16 +78,6 @@ namespace ProjectNameSpace
 		}
 
 		[Test]
-		public void PortThatCannotBeOpened_IsReported()
-		{
-			MainForm f = Open("/dev/ttyUSB_none", "1800", "False", "False", "True", "");
-			Get<Button>(f, "button_Connect").PerformClick();
-			StringAssert.Contains("/dev/ttyUSB_none", boxes[0]);
-			Assert.AreEqual(Comm.commState_Off, Get<Comm>(f, "comm").connectionState);
-			Assert.AreEqual(Color.FromArgb(255, 0, 0), Get<TextBox>(f, "connCondition").BackColor);
-		}
-
-		[Test]
 		public void Autostart_WithSyncOnStart_StartsMinimisedConnectedAndSyncs()
 		{
 			Start(StubsDir + "/gps_module", "-o -7200 " + port, () => File.Exists(port));

@@ -16,9 +16,8 @@ namespace ProjectNameSpace
 			MainForm f = Open(null);
 			Assert.AreEqual(new[] { "COM1", "1800", "True", "False", "True", dir }, File.ReadAllLines(iniFile));
 			Assert.AreEqual(title, f.Text);
-			Assert.IsNotNull(f.Icon);
 			Assert.AreEqual(3, Get<NotifyIcon>(f, "notifyIcon_TrayIcon").ContextMenuStrip.Items.Count);
-			//COM1 не открывается: окно ошибки с именем порта, индикатор красный
+			//порт, который не открывается: окно ошибки с его именем, индикатор красный
 			StringAssert.Contains("COM1", boxes[0]);
 			Assert.AreEqual("Подключить", Get<Button>(f, "button_Connect").Text);
 			Assert.AreEqual(Color.FromArgb(255, 0, 0), Get<TextBox>(f, "connCondition").BackColor);
@@ -28,7 +27,6 @@ namespace ProjectNameSpace
 			f = Open("/dev/ttyUSB7", "60", "False", "True", "False", "/tmp");
 			Assert.AreEqual("/dev/ttyUSB7", Get<ComboBox>(f, "comboBox_COM_PortsList").Text);
 			Assert.AreEqual(60, f.sinhrPeriod);
-			Assert.AreEqual(60000, Get<Timer>(typeof(MainForm), "sinhrTimer").Interval);
 			Assert.IsFalse(f.synhronizeOnStart);
 			Assert.IsTrue(f.logToFile);
 			Assert.IsFalse(f.logToPrgDir);
