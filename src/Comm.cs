@@ -177,8 +177,7 @@ namespace SNTP_ServerClient
 				RaiseLog("Время синхронизировано с GPS-модулем: " + time.ToString("dd.MM.yyyy HH:mm:ss.fff") + " UTC");
 			else
 				RaiseLog("Не удалось установить системное время: недостаточно прав");
-			if (UpdateGPS_Status != null)
-				UpdateGPS_Status();
+			RaiseGPS_Status();
 		}
 
 		private void SetGPS_State(int state)
@@ -186,6 +185,11 @@ namespace SNTP_ServerClient
 			if (GPS_State == state)
 				return;
 			GPS_State = state;
+			RaiseGPS_Status();
+		}
+
+		private void RaiseGPS_Status()
+		{
 			if (UpdateGPS_Status != null)
 				UpdateGPS_Status();
 		}

@@ -45,9 +45,9 @@ namespace ProjectNameSpace
 		public void StatusVOrBadChecksum_DoNotSetClock()
 		{
 			//модуль без синхронизации шлёт сообщения без перерыва: первое приходит ещё во время загрузки формы
-			Start("socat", "pty,raw,echo=0,link=/dev/ttyUSB7 EXEC:\"sh " + Feeder("status_v.sh", "V,5545.2000,N,03737.1000,E,0.0,0.0,010125,,,A*4F", ":") + "\"", () => File.Exists("/dev/ttyUSB7"));
+			StartFeeder("/dev/ttyUSB7", "V,5545.2000,N,03737.1000,E,0.0,0.0,010125,,,A*4F", ":");
 			//статус A, но неверная контрольная сумма
-			Start("socat", "pty,raw,echo=0,link=/dev/ttyUSB8 EXEC:\"sh " + Feeder("bad_checksum.sh", "A,5545.2000,N,03737.1000,E,0.0,0.0,010125,,,A*00", "sleep 1") + "\"", () => File.Exists("/dev/ttyUSB8"));
+			StartFeeder("/dev/ttyUSB8", "A,5545.2000,N,03737.1000,E,0.0,0.0,010125,,,A*00", "sleep 1");
 			File.WriteAllLines(iniFile, new[] { "/dev/ttyUSB7", "1800", "True", "False", "True", "" });
 			string shown = null;
 			RunProgram(program => (shown = Get<TextBox>(program, "textBox_GPS_Status").Text).StartsWith("GPS-модуль не синхронизирован"));
@@ -69,12 +69,12 @@ namespace ProjectNameSpace
 			Assert.AreEqual(0, ClockOffset(), 0.5);
 		}
 
-		//источник сообщения RMC для порта: после каждого сообщения - команда pause
-		private static string Feeder(string name, string sentenceEnd, string pause)
+		//порт link, в который без конца пишется одно сообщение RMC, после каждого - команда pause
+		private void StartFeeder(string link, string sentenceEnd, string pause)
 		{
-			string file = Path.Combine(Path.GetTempPath(), name);
+			string file = Path.Combine(Path.GetTempPath(), Path.GetFileName(link) + ".sh");
 			File.WriteAllText(file, "while :; do printf '$GPRMC,120000.00," + sentenceEnd + "\\r\\n'; " + pause + "; done\n");
-			return file;
+			Start("socat", "pty,raw,echo=0,link=" + link + " EXEC:\"sh " + file + "\"", () => File.Exists(link));
 		}
 
 		[Test]
