@@ -174,9 +174,9 @@ namespace ProjectNameSpace
 		//закрытие формы, сворачивание в трэй
 		private void MainForm_FormClosing(object sender, FormClosingEventArgs e)
 		{
-			// Closing the window only minimises it to the tray unless closeMainForm is set or the
-			// window is already minimised.
-			if (!closeMainForm && WindowState != FormWindowState.Minimized)
+			// Closing the window by the user only minimises it to the tray unless closeMainForm is
+			// set or the window is already minimised; a Windows shutdown or log-off closes it.
+			if (!closeMainForm && e.CloseReason == CloseReason.UserClosing && WindowState != FormWindowState.Minimized)
 			{
 				e.Cancel = true;
 				WindowState = FormWindowState.Minimized;
@@ -439,7 +439,11 @@ namespace ProjectNameSpace
 			//Control не следит за потоками
 			if (richTextBox.InvokeRequired)
 			{
-				richTextBox.Invoke((Comm.UpdateStatusWithMessage)AddToLog, new object[] { message });//как в ShowGPS_Status
+				try
+				{
+					richTextBox.Invoke((Comm.UpdateStatusWithMessage)AddToLog, new object[] { message });//как в ShowGPS_Status
+				}
+				catch { }//форма закрывается
 				return; //Важно! Выходим (текущий поток вызывает у себя метод this.AddToLog(), а потом умрёт)
 			}
 
@@ -561,7 +565,7 @@ namespace ProjectNameSpace
 			RegistryKey RK_HKLM_Run = null;
 			try
 			{
-				RK_HKLM_Run = Registry.LocalMachine.OpenSubKey(keyName, true);
+				RK_HKLM_Run = Registry.LocalMachine.OpenSubKey(keyName);//только чтение: доступно и без прав администратора
 			}
 			catch
 			{
@@ -573,7 +577,7 @@ namespace ProjectNameSpace
 			{
 				try
 				{
-					Registry.LocalMachine.CreateSubKey(keyName);
+					Registry.LocalMachine.CreateSubKey(keyName).Close();
 					RK_HKLM_Run = Registry.LocalMachine.OpenSubKey(keyName, true);
 				}
 				catch
@@ -591,6 +595,7 @@ namespace ProjectNameSpace
 					comm.currCOM_Port = COM_Port;
 					comm.ReActivateConnection();
 				}
+				RK_HKLM_Run.Close();
 			}
 			catch
 			{

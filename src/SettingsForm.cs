@@ -16,7 +16,7 @@ namespace ProjectNameSpace
                     string regKeyName = "SOFTWARE\\" + mainform.Text + "\\";
                     Microsoft.Win32.RegistryKey regKey = null;
                     try { regKey = Registry.LocalMachine.OpenSubKey(regKeyName, true); }
-                    catch { }
+                    catch { regKey = Registry.LocalMachine.OpenSubKey(regKeyName); }//без прав администратора - только чтение
 
                     if (regKey == null)
                     {
@@ -37,11 +37,12 @@ namespace ProjectNameSpace
                     finally
                     {
                         if (_password == null)
+                        {
+                            _password = "12345";//пароль ещё не менялся
                             if (regKey != null)
-                            {
-                                _password = "12345";
-                                regKey.SetValue("password", _password);
-                            }
+                                try { regKey.SetValue("password", _password); }
+                                catch { }//ключ открыт только для чтения
+                        }
                     }
                     return _password;
                 }

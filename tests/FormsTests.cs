@@ -29,7 +29,7 @@ namespace ProjectNameSpace
 				Get<CheckBox>(s, "checkBox_SynhronizeOnStart").Checked = true;
 				Get<CheckBox>(s, "checkBox_LogToFile").Checked = true;
 				Get<CheckBox>(s, "checkBox_AutoStart").Checked = true;
-				Get<Button>(s, "button_ApplyAndSave").PerformClick();
+				Call(Get<TextBox>(s, "textBoxSinhrPeriod"), "ProcessDialogKey", Keys.Enter);//Enter - "Применить и сохранить"
 			});
 			Get<Button>(f, "button_Settings").PerformClick();
 			Assert.AreEqual(600, f.sinhrPeriod);
@@ -82,6 +82,11 @@ namespace ProjectNameSpace
 			MainForm f = Open(noSync);
 			File.Delete(iniFile);
 			ToolStripItemCollection menu = Get<NotifyIcon>(f, "notifyIcon_TrayIcon").ContextMenuStrip.Items;
+
+			//завершение работы Windows не отменяется
+			FormClosingEventArgs shutdown = new FormClosingEventArgs(CloseReason.WindowsShutDown, false);
+			Call(f, "MainForm_FormClosing", f, shutdown);
+			Assert.IsFalse(shutdown.Cancel);
 
 			f.Close();
 			Application.DoEvents();
