@@ -5,7 +5,7 @@ namespace ProjectNameSpace
     public partial class ChangePassword : Form
     {
 
-        SettingsForm mainform;
+        SettingsForm settingsForm;
 
 
             public ChangePassword()
@@ -13,18 +13,18 @@ namespace ProjectNameSpace
                 InitializeComponent();
             }
 
-            public ChangePassword(SettingsForm mainform)
+            public ChangePassword(SettingsForm settingsForm)
             {
-                this.mainform = mainform;
+                this.settingsForm = settingsForm;
                 InitializeComponent();
-                this.Icon = mainform.Icon;
+                this.Icon = settingsForm.Icon;
             }
 
             private void ChangePassword_Load(object sender, System.EventArgs e)
             {
-                if (mainform.WindowState != FormWindowState.Minimized)
+                if (settingsForm.WindowState != FormWindowState.Minimized)
                 {
-                    System.Drawing.Point p = mainform.Location;
+                    System.Drawing.Point p = settingsForm.Location;
                     p.X += 30;
                     p.Y += 30;
                     this.Location = p;
@@ -35,11 +35,11 @@ namespace ProjectNameSpace
                 string old_pass = textBox_OldPassword.Text;
                 string new_pass = textBox_NewPassword.Text;
                 string control_pass = textBox_ControlPassword.Text;
-                if (old_pass == mainform.password)
+                if (old_pass == settingsForm.password)
                 {
                     if (new_pass == control_pass)
                     {
-                        mainform.password = new_pass;
+                        settingsForm.password = new_pass;
                         MessageBox.Show("Пароль изменен успешно", "Внимание", MessageBoxButtons.OK, MessageBoxIcon.Information);
                         this.Close();
                     }

@@ -4,7 +4,7 @@ namespace ProjectNameSpace
 {
     public partial class PasswordForm : Form
     {
-            SettingsForm mainform;
+            SettingsForm settingsForm;
             private string _password;
             public bool acceptedPassword = false;
 
@@ -25,11 +25,11 @@ namespace ProjectNameSpace
             {
                 InitializeComponent();
             }
-            public PasswordForm(SettingsForm mainform)
+            public PasswordForm(SettingsForm settingsForm)
             {
-                this.mainform = mainform;
+                this.settingsForm = settingsForm;
                 InitializeComponent();
-                this.Icon = mainform.Icon;
+                this.Icon = settingsForm.Icon;
             }
 
             private void button_Accept_Click(object sender, System.EventArgs e)
@@ -40,9 +40,9 @@ namespace ProjectNameSpace
 
             private void PasswordForm_Load(object sender, System.EventArgs e)
             {
-                if (mainform.WindowState != FormWindowState.Minimized)
+                if (settingsForm.WindowState != FormWindowState.Minimized)
                 {
-                    System.Drawing.Point p = mainform.Location;
+                    System.Drawing.Point p = settingsForm.Location;
                     p.X += 30; 
                     p.Y += 30;
                     this.Location = p;
