@@ -351,9 +351,7 @@ namespace ProjectNameSpace
 				else
 				{
 					showedMessage = true;
-					DialogResult dialogResult = MessageBox.Show(message, "Ошибка", MessageBoxButtons.OK, MessageBoxIcon.Error);
-					if(dialogResult == DialogResult.Cancel)
-						showedMessage = false;
+					MessageBox.Show(message, "Ошибка", MessageBoxButtons.OK, MessageBoxIcon.Error);
 					showedMessage = false;
 				}
 			}
@@ -363,7 +361,7 @@ namespace ProjectNameSpace
 		private void ShowGPS_Status()
 		{
 			//Control не следит за потоками
-			//при помощи метода BeginInvoke вызываем метод ShowGPS_Status для главного потока приложения
+			//при помощи метода Invoke вызываем метод ShowGPS_Status для главного потока приложения
 			if (textBox_GPS_Status.InvokeRequired)
 			{
 				Comm.UpdateStatus del = new Comm.UpdateStatus(ShowGPS_Status);
@@ -435,13 +433,12 @@ namespace ProjectNameSpace
 		//добавляет событие к тексту лога
 		void AddToLog(string message)
 		{
-			RichTextBox richTextBox = richTextBox_Log;
 			//Control не следит за потоками
-			if (richTextBox.InvokeRequired)
+			if (richTextBox_Log.InvokeRequired)
 			{
 				try
 				{
-					richTextBox.Invoke((Comm.UpdateStatusWithMessage)AddToLog, new object[] { message });//как в ShowGPS_Status
+					richTextBox_Log.Invoke((Comm.UpdateStatusWithMessage)AddToLog, new object[] { message });//как в ShowGPS_Status
 				}
 				catch { }//форма закрывается
 				return; //Важно! Выходим (текущий поток вызывает у себя метод this.AddToLog(), а потом умрёт)
@@ -459,11 +456,11 @@ namespace ProjectNameSpace
 			str_t += SIT.Second.ToString() + "\t";
 
 			//если текст лога больше 100 строк - очистить его
-			if (richTextBox.Lines.Length > 100)
-				richTextBox.Clear();
-			richTextBox.SelectionStart = richTextBox_Log.Text.Length;
-			richTextBox.SelectedText = str_t + message + Environment.NewLine;
-			richTextBox.ScrollToCaret();//скрол вниз
+			if (richTextBox_Log.Lines.Length > 100)
+				richTextBox_Log.Clear();
+			richTextBox_Log.SelectionStart = richTextBox_Log.Text.Length;
+			richTextBox_Log.SelectedText = str_t + message + Environment.NewLine;
+			richTextBox_Log.ScrollToCaret();//скрол вниз
 
 			if (logToFile)
 			{
