@@ -567,15 +567,14 @@ namespace ProjectNameSpace
 			catch
 			{
 			}
-			// If OpenSubKey fails or returns null, the key is created and opened again; should
+			// If OpenSubKey fails or returns null, CreateSubKey creates and opens the key; should
 			// that fail too, RK_HKLM_Run stays null and the try below swallows the resulting
 			// exception.
 			if (RK_HKLM_Run == null)
 			{
 				try
 				{
-					Registry.LocalMachine.CreateSubKey(keyName).Close();
-					RK_HKLM_Run = Registry.LocalMachine.OpenSubKey(keyName, true);
+					RK_HKLM_Run = Registry.LocalMachine.CreateSubKey(keyName);
 				}
 				catch
 				{
